@@ -3,6 +3,7 @@
  * message, connection change and clicked scanner's details written to the console.
  */
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using ThreeDScanning;
 
@@ -19,6 +20,12 @@ namespace Example
             scanControllers.LogEvent += (s, e) => Console.WriteLine("[{0}] {1}", e.MsgType, e.Message);
             scanControllers.ConnectionStatusChanged += (s, e) => Console.WriteLine("Connected: {0} {1}", e.GetConnected(), e.GetLastConnected());
             scanControllers.ScanControllerInfo += (s, e) => Console.WriteLine("Info: {0} {1} {2}", e.Info.Name, e.Info.Model, e.Info.IPAddress);
+
+            // Mono's grid makes no column for the byte[] image fields, so on Mono they are added
+            // by name before Init binds the table.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (string column in new[] { "StatusImage", "LockButton", "UnlockButton" })
+                    scanControllers.Controls.OfType<DataGridView>().First().Columns.Add(new DataGridViewImageColumn { Name = column, DataPropertyName = column });
 
             Form form = new Form { Text = "Scan Controllers", Width = 400, Height = 300 };
             form.Controls.Add(scanControllers);

@@ -7,6 +7,7 @@ using System.Net;
 using ThreeDScanning;
 using ScanPackHelper;
 using System.Runtime.InteropServices;
+using FirmwareUpdateUtilities.Extensions;
 
 namespace ScanControllerUpgradeUtility
 {
@@ -191,6 +192,7 @@ namespace ScanControllerUpgradeUtility
                     try
                     {
                         form.ScannerSettings.IP(IPAddress.Parse(form.ScannerInfo.m_LaserIpaddress));
+                        isUsingDHCP(form.ScannerInfo.m_LaserIpaddress, IPAddress.Parse(form.ScannerInfo.m_LaserIpaddress));
                     }
                     catch
                     {
