@@ -55,6 +55,7 @@ namespace ScanControllerUpgradeUtility
         {
             Text = "Scan Controller Upgrade Utility";
             IsMdiContainer = true;
+            Size = new System.Drawing.Size(1200, 800);
             WindowState = FormWindowState.Maximized;
             ButtonShowVersionInformation = new Button { Text = "Version information", Dock = DockStyle.Left, AutoSize = true, Enabled = false };
             ButtonShowVersionInformation.Click += ButtonShowVersionInformation_Click;
