@@ -1,5 +1,5 @@
 /*
- * Test helpers: each test runs on its own STA thread, pumps messages until what it waits for has
+ * Test helpers: the tests run one after another on one STA thread, which pumps messages until what it waits for has
  * happened, and has its modal message boxes and dialogs answered by a timer on that thread.
  */
 using System;
@@ -22,16 +22,28 @@ namespace Tests
         public static string ScannersDir => Environment.GetEnvironmentVariable("SPK_SCANNERS_DIR");
         public static string DataDir => Environment.GetEnvironmentVariable("SPK_DATA_DIR");
 
+        // One STA thread runs every test: Mono posts async completions to the first UI thread's queue.
+        private static readonly System.Collections.Concurrent.BlockingCollection<Action> tests = new System.Collections.Concurrent.BlockingCollection<Action>();
+
         public static void Run(Action test)
         {
+            if (runner == null)
+            {
+                runner = new Thread(() => { foreach (Action next in tests.GetConsumingEnumerable()) next(); }) { IsBackground = true };
+                runner.SetApartmentState(ApartmentState.STA);
+                runner.Start();
+            }
             Exception error = null;
-            Thread thread = new Thread(() => { try { test(); } catch (Exception e) { error = e; } });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                tests.Add(() => { try { test(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+                done.Wait();
+            }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
+
+        private static Thread runner;
 
         public static bool Pump(Func<bool> done, int milliseconds = 5000)
         {
@@ -51,15 +63,20 @@ namespace Tests
 
         public static object Field(object target, string name)
         {
-            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+            for (Type type = target.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return field.GetValue(target);
+            }
         }
 
         /// <summary>
-        /// The files of a simulated scanner's folder.
+        /// The files of a simulated scanner's folder, without its settings file.
         /// </summary>
         public static string[] ScannerFiles(string scanner)
         {
-            return Directory.GetFiles(Path.Combine(ScannersDir, scanner)).Select(Path.GetFileName).ToArray();
+            return Directory.GetFiles(Path.Combine(ScannersDir, scanner)).Select(Path.GetFileName).Where(f => f != "scanner.ini").ToArray();
         }
     }
 

@@ -1,0 +1,405 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using FirmwareUpdateUtilities.Extensions;
+using IpgLaserDiscoveryControl;
+using ScanControllerUpgradeUtility;
+using ThreeDScanning;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Jobs P1-P11: the program's main window with its real panes, driven through the discovery
+    /// control and the panes' buttons, against the simulated scanners.
+    /// </summary>
+    public class ProgramTests
+    {
+        private Form1 form;
+        private LaserDiscoveryCtrl discovery;
+        private Answerer answers;
+
+        private void WithForm(Action test)
+        {
+            Ui.Run(() =>
+            {
+                using (answers = new Answerer())
+                using (form = new Form1())
+                {
+                    discovery = (LaserDiscoveryCtrl)Ui.Field(form.ScanControllers, "laserDiscoveryCtrl1");
+                    form.Show();
+                    Application.DoEvents();
+                    try { test(); }
+                    finally { form.Close(); }
+                }
+            });
+        }
+
+        private string LogText => ((RichTextBox)Ui.Field(form.EventsLogBox, "EventsLogBox")).Text;
+
+        private bool Logged(string text)
+        {
+            return Ui.Pump(() => LogText.Contains(text));
+        }
+
+        private bool Answered(string text)
+        {
+            return Ui.Pump(() => answers.Messages.Any(m => m.Contains(text)));
+        }
+
+        private void Lock(string scanner)
+        {
+            Assert.True(discovery.Select(scanner));
+            Assert.True(discovery.Lock());
+            Assert.True(form.ScannerIsLocked);
+        }
+
+        private static string ScannerPath(string scanner, string file)
+        {
+            return Path.Combine(Ui.ScannersDir, scanner, file);
+        }
+
+        private void Click(Button button)
+        {
+            Assert.True(button.Enabled);
+            button.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Answers the next file dialog of the scanner files pane with the given file.
+        /// </summary>
+        private void ChooseFile(string path)
+        {
+            object dialog = Ui.Field(form.ScannerFiles, "openFileDialogVersionArchive");
+            answers.Dialog = open =>
+            {
+                ((ComboBox)Ui.Field(dialog, "fileNameComboBox")).Text = path;
+                ((Button)Ui.Field(dialog, "openSaveButton")).PerformClick();
+            };
+            Click(form.ScannerFiles.ButtonInstallConfigurationFiles);
+        }
+
+        private static string BackupsOf(string scanner)
+        {
+            string folder = Path.Combine(Ui.DataDir, scanner);
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            return Directory.CreateDirectory(folder).FullName;
+        }
+
+        [Fact]
+        public void P1_StartShowsEveryPaneAndReappliesTheLanguage()
+        {
+            WithForm(() =>
+            {
+                foreach (Form pane in new Form[] { form.ScanControllers, form.EventsLogBox, form.ScannerFiles, form.ScannerSettings, form.JobControl, form.BridgeWaitEvent })
+                {
+                    Assert.Same(form, pane.MdiParent);
+                    Assert.True(pane.Visible);
+                }
+                Assert.Equal("en-US", Thread.CurrentThread.CurrentUICulture.Name);
+                Assert.False(form.ScannerFiles.ButtonDeleteSelectedFiles.Enabled);
+                Assert.False(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
+            });
+        }
+
+        [Fact]
+        public void P2_SelectingAScannerFillsThePanesAndAsksItsIfconfigPage()
+        {
+            WithForm(() =>
+            {
+                Assert.True(discovery.Select("ctl1.local"));
+                Assert.True(Logged("IP Address: 127.0.0.2"));
+                Assert.True(Logged("ScannerSupportsSftp: True"));
+                Assert.True(Logged("Net mask: 255.255.255.0"));
+                Assert.Equal("255.255.255.0", form.ScannerSettings.netMaskCtrl.Text);
+                Assert.Contains("MyJob.xml", form.ScannerFiles.ListBoxScannerFiles.Items.Cast<string>());
+                Assert.Equal("ctl1", form.ScannerSettings.textBoxHostName.Text);
+                Assert.Equal("127.0.0.2", ((Control)Ui.Field(form.ScannerSettings, "IpAddressCurrent")).Text);
+                Assert.True(form.ScannerFiles.buttonBackupAllFiles.Enabled);
+                Assert.True(form.ButtonShowVersionInformation.Enabled);
+                Assert.False(form.ScannerIsLocked);
+            });
+        }
+
+        [Fact]
+        public void P2_SelectingAnEmulatorWithoutSftpWarnsAndReadsDhcp()
+        {
+            WithForm(() =>
+            {
+                Assert.True(discovery.Select("ctl2.local"));
+                Assert.True(Answered("SFTP could not be started"));
+                Assert.True(Logged("ScannerSupportsSftp: False"));
+                Assert.True(Logged("SCANNER IS EMULATED"));
+                Assert.True(Logged("Scanner is using DHCP"));
+                Assert.True(form.ScannerSettings.checkBoxUseDhcp.Checked);
+            });
+        }
+
+        [Fact]
+        public void P3_LockEnablesAndUnlockDisablesTheControls()
+        {
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                Assert.Equal("ctl1.local", form.ScannerName);
+                Assert.NotEqual(0u, form.ScannerHandle);
+                Assert.True(form.ScannerFiles.ButtonDeleteSelectedFiles.Enabled);
+                Assert.True(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
+
+                discovery.Select("ctl2.local");
+                Assert.True(Answered("Scanner select not allowed because a scanner is currently locked"));
+                Assert.Equal("ctl1.local", form.ScannerName);
+
+                Assert.True(discovery.Unlock());
+                Assert.False(form.ScannerIsLocked);
+                Assert.False(form.ScannerFiles.ButtonDeleteSelectedFiles.Enabled);
+                Assert.False(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
+            });
+        }
+
+        [Fact]
+        public void P3_LockRefusedByAnotherOwnerIsLoggedWithTheOwner()
+        {
+            WithForm(() =>
+            {
+                Assert.True(discovery.Select("ctl3.local"));
+                Assert.False(discovery.Lock());
+                Assert.True(Logged("reports: SPK_RC_LOCKING_UNSUPPORTED_OPERATION"));
+                Assert.True(Logged("ctl3.local is locked by internal use."));
+                Assert.False(form.ScannerIsLocked);
+            });
+        }
+
+        [Fact]
+        public void P4_InstallCopiesXmlFilesAndReleasesTheScanner()
+        {
+            string file = Path.Combine(Ui.DataDir, "Installed.xml");
+            File.WriteAllText(file, "<installed/>");
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                ChooseFile(file);
+                Assert.True(Answered("Install complete."));
+                Assert.Equal("<installed/>", File.ReadAllText(ScannerPath("ctl1.local", "Installed.xml")));
+                Assert.False(form.ScannerIsLocked);
+            });
+        }
+
+        [Fact]
+        public void P4_InstallRefusesOtherFileTypes()
+        {
+            string file = Path.Combine(Ui.DataDir, "Refused.vdf");
+            File.WriteAllText(file, "vdf");
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                ChooseFile(file);
+                Assert.True(Answered("One or more files have an invalid file type."));
+                Assert.True(Logged("Refused.vdf"));
+                Assert.False(File.Exists(ScannerPath("ctl1.local", "Refused.vdf")));
+                Assert.True(form.ScannerFiles.ButtonInstallConfigurationFiles.Enabled);
+            });
+        }
+
+        [Fact]
+        public void P5_DeleteRemovesSelectedFilesButRefusesProtectedOnes()
+        {
+            File.WriteAllText(ScannerPath("ctl1.local", "Obsolete.xml"), "<old/>");
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                ListBox files = form.ScannerFiles.ListBoxScannerFiles;
+
+                files.SetSelected(files.Items.IndexOf("JobDef.xml"), true);
+                files.SetSelected(files.Items.IndexOf("Obsolete.xml"), true);
+                Click(form.ScannerFiles.ButtonDeleteSelectedFiles);
+                Assert.True(Answered("reserved for embedded jobs"));
+                Assert.True(File.Exists(ScannerPath("ctl1.local", "Obsolete.xml")));
+
+                files.ClearSelected();
+                files.SetSelected(files.Items.IndexOf("Obsolete.xml"), true);
+                answers.Messages.Clear();
+                Click(form.ScannerFiles.ButtonDeleteSelectedFiles);
+                Assert.True(Answered("Delete complete."));
+                Assert.False(File.Exists(ScannerPath("ctl1.local", "Obsolete.xml")));
+                Assert.DoesNotContain("Obsolete.xml", files.Items.Cast<string>());
+                Assert.True(File.Exists(ScannerPath("ctl1.local", "JobDef.xml")));
+            });
+        }
+
+        [Fact]
+        public void P6_BackupCopiesEveryScannerFileToANewFolder()
+        {
+            string backups = BackupsOf("ctl1.local");
+            WithForm(() =>
+            {
+                Assert.True(discovery.Select("ctl1.local"));
+                Click(form.ScannerFiles.buttonBackupAllFiles);
+                string backup = Assert.Single(Directory.GetDirectories(backups, "backup*"));
+                Assert.Equal(Ui.ScannerFiles("ctl1.local").OrderBy(f => f), Directory.GetFiles(backup).Select(Path.GetFileName).OrderBy(f => f));
+            });
+        }
+
+        [Fact]
+        public void P7_RestoreCopiesTheChosenBackupFolderToTheScanner()
+        {
+            string backup = Directory.CreateDirectory(Path.Combine(BackupsOf("ctl1.local"), "backup1")).FullName;
+            File.WriteAllText(Path.Combine(backup, "Restored.xml"), "<restored/>");
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                object dialog = Ui.Field(form.ScannerFiles, "folderBrowserDialogRestore");
+                answers.Dialog = open => ((Button)Ui.Field(dialog, "okButton")).PerformClick();
+                Click(form.ScannerFiles.buttonRestoreAllFiles);
+                Assert.True(Logged("Restoring scanner files from local backup folder"));
+                Assert.Equal("<restored/>", File.ReadAllText(ScannerPath("ctl1.local", "Restored.xml")));
+                Assert.Contains("Restored.xml", form.ScannerFiles.ListBoxScannerFiles.Items.Cast<string>());
+            });
+        }
+
+        [Fact]
+        public void P7_RestoreWithoutBackupsSaysSo()
+        {
+            BackupsOf("ctl1.local");
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                Click(form.ScannerFiles.buttonRestoreAllFiles);
+                Assert.True(Answered("No calibration file backup folders exist for this scanner"));
+            });
+        }
+
+        [Fact]
+        public void P8_ChangeHostNameUploadsTheNameFile()
+        {
+            string hostname = ScannerPath("ctl1.local", "config/hostname");
+            string original = File.ReadAllText(hostname);
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                form.ScannerSettings.textBoxHostName.Text = "renamed";
+                Click(form.ScannerSettings.buttonChangeScannerName);
+                Assert.True(Logged("Starting update procedure on host ctl1"));
+                Assert.Equal("renamed", File.ReadAllText(hostname));
+            });
+            File.WriteAllText(hostname, original);
+        }
+
+        [Fact]
+        public void P8_EmptyOrTooLongHostNameIsRefused()
+        {
+            string hostname = ScannerPath("ctl1.local", "config/hostname");
+            string original = File.ReadAllText(hostname);
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                form.ScannerSettings.textBoxHostName.Text = "";
+                Click(form.ScannerSettings.buttonChangeScannerName);
+                Assert.True(Answered("The host name is missing."));
+                form.ScannerSettings.textBoxHostName.Text = new string('a', 18);
+                Click(form.ScannerSettings.buttonChangeScannerName);
+                Assert.True(Answered("limited to 17 characters"));
+                Assert.Equal(original, File.ReadAllText(hostname));
+            });
+        }
+
+        [Fact]
+        public void P9_ChangeNetworkSettingsUploadsStaticOrDhcp()
+        {
+            string network = ScannerPath("ctl1.local", "config/network");
+            string original = File.ReadAllText(network);
+            try
+            {
+                WithForm(() =>
+                {
+                    Lock("ctl1.local");
+                    form.ScannerSettings.IpAddressNew.Text = "127.0.0.9";
+                    form.ScannerSettings.netMaskCtrl.Text = "255.255.0.0";
+                    Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                    Assert.Equal("IP_ADDRESS=127.0.0.9\nNETMASK=255.255.0.0", File.ReadAllText(network));
+                    Assert.False(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
+
+                    form.ScannerSettings.EnableIPChange(true);
+                    form.ScannerSettings.checkBoxUseDhcp.Checked = true;
+                    Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                    Assert.Equal("USE_DHCP=YES", File.ReadAllText(network));
+                });
+            }
+            finally
+            {
+                File.WriteAllText(network, original);
+            }
+        }
+
+        [Fact]
+        public void P9_InvalidAddressOrMaskIsRefused()
+        {
+            string network = ScannerPath("ctl1.local", "config/network");
+            string original = File.ReadAllText(network);
+            WithForm(() =>
+            {
+                Lock("ctl1.local");
+                form.ScannerSettings.IpAddressNew.Text = "no address";
+                form.ScannerSettings.netMaskCtrl.Text = "255.255.0.0";
+                Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                Assert.True(Answered("Invalid IP address."));
+                form.ScannerSettings.IpAddressNew.Text = "127.0.0.9";
+                form.ScannerSettings.netMaskCtrl.Text = "no mask";
+                Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                Assert.True(Answered("Invalid net mask."));
+                Assert.Equal(original, File.ReadAllText(network));
+                Assert.True(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
+            });
+        }
+
+        [Fact]
+        public void P10_VersionInformationIsReadAgainWhenTheFileChanges()
+        {
+            string file = Path.Combine(Ui.DataDir, Form1.FirmwareBundleVersionsFileName);
+            string original = File.ReadAllText(file);
+            try
+            {
+                WithForm(() =>
+                {
+                    Assert.True(discovery.Select("ctl1.local"));
+                    Click(form.ButtonShowVersionInformation);
+                    Assert.True(Logged("Scan controller firmware  P30-001234  4.2.1"));
+
+                    File.WriteAllText(file, original.Replace("4.2.1", "4.3.0"));
+                    File.SetLastWriteTimeUtc(file, DateTime.UtcNow.AddMinutes(1));
+                    Click(form.ButtonShowVersionInformation);
+                    Assert.True(Logged("Scan controller firmware  P30-001234  4.3.0"));
+                });
+            }
+            finally
+            {
+                File.WriteAllText(file, original);
+            }
+        }
+
+        [Fact]
+        public void P11_LogQueuesLinesUntilLoadedAndColoursThem()
+        {
+            Ui.Run(() =>
+            {
+                using (Log log = new Log())
+                {
+                    log.display("queued", EventsMsgType.ERROR);
+                    log.Show();
+                    log.display("shown", EventsMsgType.SUCCESS);
+                    RichTextBox box = (RichTextBox)Ui.Field(log, "EventsLogBox");
+                    Assert.True(Ui.Pump(() => box.Text.Contains("shown")));
+                    Assert.Equal("queued\nshown\n", box.Text.Replace("\r", ""));
+                    box.Select(0, 6);
+                    Assert.Equal(EventsMsgType.ERROR.TranslateToColor().ToArgb(), box.SelectionColor.ToArgb());
+                    box.Select(7, 5);
+                    Assert.Equal(EventsMsgType.SUCCESS.TranslateToColor().ToArgb(), box.SelectionColor.ToArgb());
+                }
+            });
+        }
+    }
+}
