@@ -278,15 +278,21 @@ namespace Tests
         {
             string hostname = ScannerPath("ctl1.local", "config/hostname");
             string original = File.ReadAllText(hostname);
-            WithForm(() =>
+            try
             {
-                Lock("ctl1.local");
-                form.ScannerSettings.textBoxHostName.Text = "renamed";
-                Click(form.ScannerSettings.buttonChangeScannerName);
-                Assert.True(Logged("Starting update procedure on host ctl1"));
-                Assert.Equal("renamed", File.ReadAllText(hostname));
-            });
-            File.WriteAllText(hostname, original);
+                WithForm(() =>
+                {
+                    Lock("ctl1.local");
+                    form.ScannerSettings.textBoxHostName.Text = "renamed";
+                    Click(form.ScannerSettings.buttonChangeScannerName);
+                    Assert.True(Logged("Starting update procedure on host ctl1"));
+                    Assert.Equal("renamed", File.ReadAllText(hostname));
+                });
+            }
+            finally
+            {
+                File.WriteAllText(hostname, original);
+            }
         }
 
         [Fact]

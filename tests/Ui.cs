@@ -1,6 +1,7 @@
 /*
- * Test helpers: the tests run one after another on one STA thread, which pumps messages until what it waits for has
- * happened, and has its modal message boxes and dialogs answered by a timer on that thread.
+ * Test helpers: the tests run one after another on one STA thread, which pumps messages until
+ * what it waits for has happened, and has its modal message boxes and dialogs answered by a timer
+ * on that thread.
  */
 using System;
 using System.Collections.Generic;
@@ -24,6 +25,7 @@ namespace Tests
 
         // One STA thread runs every test: Mono posts async completions to the first UI thread's queue.
         private static readonly System.Collections.Concurrent.BlockingCollection<Action> tests = new System.Collections.Concurrent.BlockingCollection<Action>();
+        private static Thread runner;
 
         public static void Run(Action test)
         {
@@ -42,8 +44,6 @@ namespace Tests
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
-
-        private static Thread runner;
 
         public static bool Pump(Func<bool> done, int milliseconds = 5000)
         {
