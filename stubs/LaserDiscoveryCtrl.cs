@@ -264,8 +264,7 @@ namespace IpgLaserDiscoveryControl
         private void UpdateButtons()
         {
             string name = SelectedName;
-            bool free;
-            buttonLock.Enabled = name != null && lockedName == "" && available.TryGetValue(name, out free) && free;
+            buttonLock.Enabled = name != null && lockedName == "";
             buttonUnlock.Enabled = lockedName != "";
         }
 

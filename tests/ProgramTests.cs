@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FirmwareUpdateUtilities.Extensions;
@@ -136,6 +137,9 @@ namespace Tests
                 Assert.True(Logged("SCANNER IS EMULATED"));
                 Assert.True(Logged("Scanner is using DHCP"));
                 Assert.True(form.ScannerSettings.checkBoxUseDhcp.Checked);
+                Assert.True(discovery.Select("ctl3.local"));
+                Assert.True(Logged("Net mask: 255.255.0.0"));
+                Assert.False(form.ScannerSettings.checkBoxUseDhcp.Checked);
             });
         }
 
@@ -287,6 +291,9 @@ namespace Tests
                     Click(form.ScannerSettings.buttonChangeScannerName);
                     Assert.True(Logged("Starting update procedure on host ctl1"));
                     Assert.Equal("renamed", File.ReadAllText(hostname));
+                    form.ScannerSettings.textBoxHostName.Text = "entered";
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ScannerSettings.textBoxHostName, new object[] { new KeyEventArgs(Keys.Return) });
+                    Assert.Equal("entered", File.ReadAllText(hostname));
                 });
             }
             finally

@@ -330,6 +330,7 @@ namespace ScanControllerUpgradeUtility
                         }
                         else                                                        //Static IP
                         {
+                            form.ScannerSettings.setUseDHCP(false);
                             int startIndex = content.IndexOf("eth0");
                             int endIndex = content.IndexOf("lo");
                             string subContent = content.Substring(startIndex, endIndex - startIndex);
