@@ -62,6 +62,16 @@ namespace Tests
             return Path.Combine(Ui.ScannersDir, scanner, file);
         }
 
+        /// <summary>
+        /// Runs the test with the file's text and puts that text back afterwards, pass or fail.
+        /// </summary>
+        private static void Restoring(string file, Action<string> test)
+        {
+            string original = File.ReadAllText(file);
+            try { test(original); }
+            finally { File.WriteAllText(file, original); }
+        }
+
         private void Click(Button button)
         {
             Assert.True(button.Enabled);
@@ -281,25 +291,17 @@ namespace Tests
         public void P8_ChangeHostNameUploadsTheNameFile()
         {
             string hostname = ScannerPath("ctl1.local", "config/hostname");
-            string original = File.ReadAllText(hostname);
-            try
+            Restoring(hostname, _ => WithForm(() =>
             {
-                WithForm(() =>
-                {
-                    Lock("ctl1.local");
-                    form.ScannerSettings.textBoxHostName.Text = "renamed";
-                    Click(form.ScannerSettings.buttonChangeScannerName);
-                    Assert.True(Logged("Starting update procedure on host ctl1"));
-                    Assert.Equal("renamed", File.ReadAllText(hostname));
-                    form.ScannerSettings.textBoxHostName.Text = "entered";
-                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ScannerSettings.textBoxHostName, new object[] { new KeyEventArgs(Keys.Return) });
-                    Assert.Equal("entered", File.ReadAllText(hostname));
-                });
-            }
-            finally
-            {
-                File.WriteAllText(hostname, original);
-            }
+                Lock("ctl1.local");
+                form.ScannerSettings.textBoxHostName.Text = "renamed";
+                Click(form.ScannerSettings.buttonChangeScannerName);
+                Assert.True(Logged("Starting update procedure on host ctl1"));
+                Assert.Equal("renamed", File.ReadAllText(hostname));
+                form.ScannerSettings.textBoxHostName.Text = "entered";
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form.ScannerSettings.textBoxHostName, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal("entered", File.ReadAllText(hostname));
+            }));
         }
 
         [Fact]
@@ -324,28 +326,20 @@ namespace Tests
         public void P9_ChangeNetworkSettingsUploadsStaticOrDhcp()
         {
             string network = ScannerPath("ctl1.local", "config/network");
-            string original = File.ReadAllText(network);
-            try
+            Restoring(network, _ => WithForm(() =>
             {
-                WithForm(() =>
-                {
-                    Lock("ctl1.local");
-                    form.ScannerSettings.IpAddressNew.Text = "127.0.0.9";
-                    form.ScannerSettings.netMaskCtrl.Text = "255.255.0.0";
-                    Click(form.ScannerSettings.ButtonChangeNetworkSettings);
-                    Assert.Equal("IP_ADDRESS=127.0.0.9\nNETMASK=255.255.0.0", File.ReadAllText(network));
-                    Assert.False(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
+                Lock("ctl1.local");
+                form.ScannerSettings.IpAddressNew.Text = "127.0.0.9";
+                form.ScannerSettings.netMaskCtrl.Text = "255.255.0.0";
+                Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                Assert.Equal("IP_ADDRESS=127.0.0.9\nNETMASK=255.255.0.0", File.ReadAllText(network));
+                Assert.False(form.ScannerSettings.ButtonChangeNetworkSettings.Enabled);
 
-                    form.ScannerSettings.EnableIPChange(true);
-                    form.ScannerSettings.checkBoxUseDhcp.Checked = true;
-                    Click(form.ScannerSettings.ButtonChangeNetworkSettings);
-                    Assert.Equal("USE_DHCP=YES", File.ReadAllText(network));
-                });
-            }
-            finally
-            {
-                File.WriteAllText(network, original);
-            }
+                form.ScannerSettings.EnableIPChange(true);
+                form.ScannerSettings.checkBoxUseDhcp.Checked = true;
+                Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                Assert.Equal("USE_DHCP=YES", File.ReadAllText(network));
+            }));
         }
 
         [Fact]
@@ -373,25 +367,17 @@ namespace Tests
         public void P10_VersionInformationIsReadAgainWhenTheFileChanges()
         {
             string file = Path.Combine(Ui.DataDir, Form1.FirmwareBundleVersionsFileName);
-            string original = File.ReadAllText(file);
-            try
+            Restoring(file, original => WithForm(() =>
             {
-                WithForm(() =>
-                {
-                    Assert.True(discovery.Select("ctl1.local"));
-                    Click(form.ButtonShowVersionInformation);
-                    Assert.True(Logged("Scan controller firmware  P30-001234  4.2.1"));
+                Assert.True(discovery.Select("ctl1.local"));
+                Click(form.ButtonShowVersionInformation);
+                Assert.True(Logged("Scan controller firmware  P30-001234  4.2.1"));
 
-                    File.WriteAllText(file, original.Replace("4.2.1", "4.3.0"));
-                    File.SetLastWriteTimeUtc(file, DateTime.UtcNow.AddMinutes(1));
-                    Click(form.ButtonShowVersionInformation);
-                    Assert.True(Logged("Scan controller firmware  P30-001234  4.3.0"));
-                });
-            }
-            finally
-            {
-                File.WriteAllText(file, original);
-            }
+                File.WriteAllText(file, original.Replace("4.2.1", "4.3.0"));
+                File.SetLastWriteTimeUtc(file, DateTime.UtcNow.AddMinutes(1));
+                Click(form.ButtonShowVersionInformation);
+                Assert.True(Logged("Scan controller firmware  P30-001234  4.3.0"));
+            }));
         }
 
         [Fact]
