@@ -176,7 +176,10 @@ namespace ScanPackHelper
             count = 0;
             lock (sync)
             {
-                foreach (string name in ScannerNames())
+                List<string> present = ScannerNames().ToList();
+                // A scanner that has gone loses its lock.
+                lockedByMe.RemoveWhere(n => !present.Contains(n, StringComparer.OrdinalIgnoreCase));
+                foreach (string name in present)
                 {
                     if (count >= size)
                         break;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -36,7 +37,8 @@ namespace Tests
                     Assert.True(control.Init());
                     Assert.True(Ui.Pump(() => control.ScannersList.Count == 3));
                     try { test(); }
-                    finally { control.Close(); }
+                    catch { control.Close(); throw; }
+                    Assert.True(control.Close());
                 }
             });
         }
@@ -62,6 +64,25 @@ namespace Tests
                 Assert.Equal("kn_not_available", control.ScannersList["ctl3.local"]);
                 control.FilterScanners("ctl2");
                 Assert.Equal(new[] { "ctl2.local" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells["Name"].Value));
+            });
+        }
+
+        [Fact]
+        public void L1_CloseStopsMonitoringAfterGridClicks()
+        {
+            string added = Path.Combine(Ui.ScannersDir, "ctl4.local");
+            WithControl(() =>
+            {
+                for (int i = 0; i < 3; i++)
+                    Click("ctl1.local", "Name");
+                Assert.True(control.Close());
+                Directory.CreateDirectory(added);
+                try
+                {
+                    File.WriteAllText(Path.Combine(added, "scanner.ini"), "ip=127.0.0.5\n");
+                    Assert.False(Ui.Pump(() => control.ScannersList.Count == 4, 2500));
+                }
+                finally { Directory.Delete(added, true); }
             });
         }
 
@@ -96,6 +117,26 @@ namespace Tests
                 Assert.True(Logged("Error locking sync domain ctl3.local"));
                 Assert.True(Logged("Connection failed"));
                 Assert.Empty(connections);
+            });
+        }
+
+        [Fact]
+        public void L2_HeldScannerThatVanishesIsReleasedAndLockedAgainWhenBack()
+        {
+            string ini = Path.Combine(Ui.ScannersDir, "ctl1.local", "scanner.ini");
+            WithControl(() =>
+            {
+                Click("ctl1.local", "LockButton");
+                Assert.True(Ui.Pump(() => control.ConnectedScannerName == "ctl1.local"));
+                Click("ctl2.local", "Name");
+                File.Move(ini, ini + ".gone");
+                try { Assert.True(Ui.Pump(() => control.ConnectedScannerName == "" && connections.Count == 2)); }
+                finally { File.Move(ini + ".gone", ini); }
+                Assert.True(Ui.Pump(() => connections.Count == 3));
+                Assert.Equal("ctl1.local", control.ConnectedScannerName);
+                lock (connections)
+                    Assert.Equal(new[] { "True ctl1.local", "False ", "True ctl1.local" }, connections.Select(c => c.GetConnected() + " " + c.GetLastConnected()));
+                control.Disconnect("ctl1.local");
             });
         }
 

@@ -126,12 +126,14 @@ namespace ThreeDScanning
             {
                 // The ServiceController constructor and Status throw when the service is not
                 // installed; the catch turns that into a warning.
-                ServiceController ipgScannersDiscoveryService = new ServiceController(BonjourServiceName);
-                ServiceControllerStatus scs = ipgScannersDiscoveryService.Status;
-                if (scs != ServiceControllerStatus.Running)
+                using (ServiceController ipgScannersDiscoveryService = new ServiceController(BonjourServiceName))
                 {
-                    FireLogEvent(this, new LogEventArgs(string.Format("Ipg scanners discovery service '{0}' is not running!", BonjourServiceName), EventsMsgType.Fatal));
-                    FireLogEvent(this, new LogEventArgs(string.Format("Please restart '{0}' using 'Administrative tools'.\r\n", BonjourServiceName), EventsMsgType.Info));
+                    ServiceControllerStatus scs = ipgScannersDiscoveryService.Status;
+                    if (scs != ServiceControllerStatus.Running)
+                    {
+                        FireLogEvent(this, new LogEventArgs(string.Format("Ipg scanners discovery service '{0}' is not running!", BonjourServiceName), EventsMsgType.Fatal));
+                        FireLogEvent(this, new LogEventArgs(string.Format("Please restart '{0}' using 'Administrative tools'.\r\n", BonjourServiceName), EventsMsgType.Info));
+                    }
                 }
             }
             catch (Exception ex) { FireLogEvent(this, new LogEventArgs(string.Format("Error while checking Ipg scanners discovery service status {0} ...", ex.Message), EventsMsgType.Warning)); }
@@ -211,6 +213,7 @@ namespace ThreeDScanning
                     Error("ScanPackLib.spk_close");
                     return false;
                 }
+                bDisconnected = true;
             }
             catch (Exception ex) { MessageBox.Show(ex.Message); }
 
@@ -482,6 +485,10 @@ namespace ThreeDScanning
         /// Shared stop signal for the registered wait: Reset before registering, Set to stop.
         /// </summary>
         private AutoResetEvent _stop = new AutoResetEvent(false);
+        /// <summary>
+        /// The wait registered by the last start, unregistered by the next stop.
+        /// </summary>
+        private RegisteredWaitHandle monitorHandle;
 
         /// <summary>
         /// Name of the scanner this station holds, or "" when none; it is compared
@@ -522,9 +529,9 @@ namespace ThreeDScanning
 
         /// <summary>
         /// Registers a repeating wait, since executeOnlyOnce is false. The callback then runs with
-        /// timedOut true every interval until _stop is set, and once with timedOut false after
-        /// that. The handle is stored in ti after registration returns, and the callback reads it
-        /// from the same object.
+        /// timedOut true every interval until a stop sets _stop and unregisters the wait. The
+        /// handle is stored in ti after registration returns, and the callback reads it from the
+        /// same object.
         /// </summary>
         private void StartStopIpgLasersDiscoveryMonitor(bool start)
         {
@@ -532,13 +539,19 @@ namespace ThreeDScanning
             if(start)
             {
                 _stop.Reset();
-                ti.handle = ThreadPool.RegisterWaitForSingleObject(_stop, 
+                ti.handle = monitorHandle = ThreadPool.RegisterWaitForSingleObject(_stop, 
                                                                    new WaitOrTimerCallback(IpgLasersDiscoveryMonitorCallback), 
                                                                    ti, 
                                                                    checkIpglasersConfigurationInterval, 
                                                                    false);
             }
-            else _stop.Set();
+            else
+            {
+                // A restart may reset the event before the wait sees it, so the wait is also
+                // unregistered here.
+                _stop.Set();
+                if (monitorHandle != null) monitorHandle.Unregister(null);
+            }
         }
 
         /// <summary>
@@ -729,8 +742,8 @@ namespace ThreeDScanning
                                     // DeviceWasLockedByMe becomes "A". When A returns as
                                     // available, this queues Connect, and Connect clears
                                     // DeviceWasLockedByMe so it is queued once. The argument is
-                                    // scannerNameSelected, not the loop's name.
-                                    ThreadPool.QueueUserWorkItem(new WaitCallback(Connect), scannerNameSelected);
+                                    // the loop's name, not scannerNameSelected.
+                                    ThreadPool.QueueUserWorkItem(new WaitCallback(Connect), name);
                                 }
                             }
                             #endregion
@@ -745,10 +758,10 @@ namespace ThreeDScanning
                             foreach (DataRow _nr in Scanners_Table.Rows) if (String.IsNullOrEmpty(bag.sdn.FirstOrDefault(p => p.name == _nr["Name"].ToString()).name)) rows.Add(_nr);
                             rows.ForEach(_nr => 
                             {
-                                // If the vanished row is the selected scanner, the host is told it
-                                // is disconnected. The held name moves into DeviceWasLockedByMe so
-                                // the reconnect branch above can pick it up.
-                                if (_nr["Name"].ToString() == scannerNameSelected)
+                                // If the vanished row is the scanner this station holds, the host is
+                                // told it is disconnected. The held name moves into
+                                // DeviceWasLockedByMe so the reconnect branch above can pick it up.
+                                if (_nr["Name"].ToString().ToLower() == DeviceLockedByMe.ToLower())
                                 {
                                     FireConnectionStatusChanged(this, new ConnectionStatusChangedArgs(false, ""));
                                     DeviceWasLockedByMe = DeviceLockedByMe;
