@@ -154,6 +154,57 @@ namespace Tests
         }
 
         [Fact]
+        public void P2_UnreachableIfconfigPageIsLogged()
+        {
+            string ini = ScannerPath("ctl1.local", "scanner.ini");
+            Restoring(ini, original =>
+            {
+                File.WriteAllText(ini, original.Replace("127.0.0.2", "127.255.255.255"));
+                WithForm(() =>
+                {
+                    Assert.True(discovery.Select("ctl1.local"));
+                    Assert.True(Logged("Unable to identify if scanner is using DHCP"));
+                });
+            });
+        }
+
+        [Fact]
+        public void P2_P5_P8_P9_ScannerNameWithoutDomainPartIsSelectedRenamedReaddressedAndCleaned()
+        {
+            string from = Path.Combine(Ui.ScannersDir, "ctl1.local"), to = Path.Combine(Ui.ScannersDir, "ctl4");
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(file.Replace(from, to)));
+                File.Copy(file, file.Replace(from, to));
+            }
+            File.WriteAllText(ScannerPath("ctl4", "scanner.ini"), File.ReadAllText(ScannerPath("ctl1.local", "scanner.ini")).Replace("127.0.0.2", "127.0.0.5"));
+            File.WriteAllText(ScannerPath("ctl4", "Obsolete.xml"), "<old/>");
+            try
+            {
+                WithForm(() =>
+                {
+                    Lock("ctl4");
+                    Assert.Equal("ctl4", form.ScannerSettings.textBoxHostName.Text);
+                    Assert.True(Logged("Net mask: 255.255.255.0"));
+                    form.ScannerFiles.ListBoxScannerFiles.SetSelected(form.ScannerFiles.ListBoxScannerFiles.Items.IndexOf("Obsolete.xml"), true);
+                    Click(form.ScannerFiles.ButtonDeleteSelectedFiles);
+                    Assert.True(Answered("Delete complete."));
+                    Assert.False(File.Exists(ScannerPath("ctl4", "Obsolete.xml")));
+
+                    form.ScannerSettings.textBoxHostName.Text = "renamed";
+                    Click(form.ScannerSettings.buttonChangeScannerName);
+                    Assert.Equal("renamed", File.ReadAllText(ScannerPath("ctl4", "config/hostname")));
+
+                    form.ScannerSettings.EnableIPChange(true);
+                    form.ScannerSettings.checkBoxUseDhcp.Checked = true;
+                    Click(form.ScannerSettings.ButtonChangeNetworkSettings);
+                    Assert.Equal("USE_DHCP=YES", File.ReadAllText(ScannerPath("ctl4", "config/network")));
+                });
+            }
+            finally { Directory.Delete(to, true); }
+        }
+
+        [Fact]
         public void P3_LockEnablesAndUnlockDisablesTheControls()
         {
             WithForm(() =>

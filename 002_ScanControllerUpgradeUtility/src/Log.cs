@@ -24,15 +24,20 @@ namespace ScanControllerUpgradeUtility
 
         protected override void OnLoad(EventArgs e)
         {
-            // Set before draining so lines replayed from the queue take the BeginInvoke path
-            // rather than being queued again.
-            isLoaded = true;
             base.OnLoad(e);
 
-            while (messageQueue.Count > 0)
+            // Other threads' lines wait on the lock until the queued lines are replayed.
+            lock (messageQueue)
             {
-                var tuple = messageQueue.Dequeue();
-                display(tuple.Item1, tuple.Item2);
+                // Set before draining so lines replayed from the queue take the BeginInvoke path
+                // rather than being queued again.
+                isLoaded = true;
+
+                while (messageQueue.Count > 0)
+                {
+                    var tuple = messageQueue.Dequeue();
+                    display(tuple.Item1, tuple.Item2);
+                }
             }
         }
 
@@ -45,28 +50,31 @@ namespace ScanControllerUpgradeUtility
         {
             try
             {
-                if (!isLoaded)
+                lock (messageQueue)
                 {
-                    messageQueue.Enqueue(new Tuple<string, EventsMsgType>(msg, msgType));
-                    return;
-                }
+                    if (!isLoaded)
+                    {
+                        messageQueue.Enqueue(new Tuple<string, EventsMsgType>(msg, msgType));
+                        return;
+                    }
 
-                // BeginInvoke lets worker threads log; it throws if the handle is gone, which the
-                // empty catch swallows.
-                this.BeginInvoke(new MethodInvoker(() =>
-                {
-                    Color originalColor = EventsLogBox.SelectionColor;
-                    EventsLogBox.SelectionColor = msgType.TranslateToColor();
-                    EventsLogBox.AppendText(msg);
-                    EventsLogBox.AppendText(Environment.NewLine);
-                    EventsLogBox.SelectionLength = 0;
-                    // The caret is moved to the end so ScrollToCaret keeps the newest line
-                    // visible.
-                    EventsLogBox.SelectionStart = this.EventsLogBox.Text.Length;
-                    EventsLogBox.ScrollToCaret();
-                    // The colour is restored so later text does not inherit this message's colour.
-                    EventsLogBox.SelectionColor = originalColor;
-                }));
+                    // BeginInvoke lets worker threads log; it throws if the handle is gone, which the
+                    // empty catch swallows.
+                    this.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        Color originalColor = EventsLogBox.SelectionColor;
+                        EventsLogBox.SelectionColor = msgType.TranslateToColor();
+                        EventsLogBox.AppendText(msg);
+                        EventsLogBox.AppendText(Environment.NewLine);
+                        EventsLogBox.SelectionLength = 0;
+                        // The caret is moved to the end so ScrollToCaret keeps the newest line
+                        // visible.
+                        EventsLogBox.SelectionStart = this.EventsLogBox.Text.Length;
+                        EventsLogBox.ScrollToCaret();
+                        // The colour is restored so later text does not inherit this message's colour.
+                        EventsLogBox.SelectionColor = originalColor;
+                    }));
+                }
             }
             catch
             {

@@ -177,9 +177,8 @@ namespace ScanControllerUpgradeUtility
 
 
                     // The host name is the part of the scanner name before the first dot, e.g.
-                    // "ctl7.lab" becomes "ctl7". A name with no dot makes Substring throw, and the
-                    // outer catch logs it as a sync domain error.
-                    form.ScannerSettings.HostName(form.ScannerName.Substring(0, form.ScannerName.IndexOf(".")));
+                    // "ctl7.lab" becomes "ctl7"; a name with no dot is used whole.
+                    form.ScannerSettings.HostName(form.ScannerName.Split('.')[0]);
 
                     // Start is only enabled when job status is not being monitored.
                     if (!form._monitor_job_status)
@@ -318,7 +317,9 @@ namespace ScanControllerUpgradeUtility
                 Uri uri = new Uri("http://" + name + "/cgi-bin/ifconfig.sh");
                 client.DownloadStringCompleted += (sender, e) =>
                 {
-                    string content = e.Result;
+                    // A request that failed has no result; it is reported below as unidentified.
+                    string content = e.Error == null ? e.Result : string.Empty;
+                    client.Dispose();
                     // The page text must contain "configuration type" to count as a reply from the
                     // scanner's own script.
                     if (content.Contains("configuration type"))                     //server reached
@@ -359,8 +360,8 @@ namespace ScanControllerUpgradeUtility
             }
             catch (Exception)
             {
-                // This catch only covers building and starting the request, not the completion
-                // callback.
+                // This catch only covers building and starting the request; the completion
+                // callback handles a failed request itself.
                 form.LogMsg(form.EventsLogBox, "Unable to idnetify if scanner is using DHCP", EventsMsgType.ERROR);
             }
         }

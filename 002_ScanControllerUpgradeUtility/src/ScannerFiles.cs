@@ -169,10 +169,9 @@ namespace ScanControllerUpgradeUtility
                 }
 
                 string localDataFolder = Environment.GetEnvironmentVariable("SPK_DATA_DIR") + @"\";
-                // The scanner name is expected to end in a dotted suffix that is stripped to find
-                // the local backup folder; a name with no '.' makes LastIndexOf return -1 and
-                // Substring throw, which the outer catch reports before any file is deleted.
-                string scannerNameWithoutIpAddress = form.ScannerName.Substring(0, form.ScannerName.LastIndexOf("."));
+                // The scanner's dotted suffix is stripped to find the local backup folder; a name
+                // with no '.' is used whole.
+                string scannerNameWithoutIpAddress = form.ScannerName.Contains(".") ? form.ScannerName.Substring(0, form.ScannerName.LastIndexOf(".")) : form.ScannerName;
                 string localScannerBackupFolderName = Path.Combine(localDataFolder, scannerNameWithoutIpAddress);
                 for (int ctr = 0; ctr < ListBoxScannerFiles.SelectedItems.Count; ctr++)
                 {

@@ -41,10 +41,9 @@ namespace ScanControllerUpgradeUtility
             }
             try
             {
-                // Takes the text before the first '.', so "ctrl1.lab.local" gives "ctrl1". A name
-                // with no '.' makes IndexOf return -1, Substring throws, and the catch below
-                // reports it.
-                string s = form.ScannerName.Substring(0, form.ScannerName.IndexOf("."));
+                // Takes the text before the first '.', so "ctrl1.lab.local" gives "ctrl1"; a name
+                // with no '.' is used whole.
+                string s = form.ScannerName.Split('.')[0];
                 string laserFile = form.ScannerInfo.m_LaserFileHostname;
                 // Files are staged in the SPK_DATA_DIR folder. If the variable is unset, the null
                 // concatenates as empty and the path becomes ".\" relative to the working
@@ -150,7 +149,7 @@ namespace ScanControllerUpgradeUtility
                 {
                     File.Delete(path + laserFile);
                 }
-                string shortControllerName = form.ScannerName.Substring(0, form.ScannerName.IndexOf("."));
+                string shortControllerName = form.ScannerName.Split('.')[0];
                 form.LogMsg(form.EventsLogBox, string.Format(Resources.StartingIPAddressChange, shortControllerName), EventsMsgType.Info);
                 FileStream fsLaser = File.Create(path + laserFile);
                 try
@@ -165,7 +164,7 @@ namespace ScanControllerUpgradeUtility
                         fsLaser.Write(Encoding.UTF8.GetBytes(ipAddressStr), 0, Encoding.UTF8.GetByteCount(ipAddressStr));
                         fsLaser.Write(Encoding.UTF8.GetBytes(netMaskStr), 0, Encoding.UTF8.GetByteCount(netMaskStr));
                         form.LogMsg(form.EventsLogBox, string.Format(Resources.IPADdress, this.IpAddressNew.Text), EventsMsgType.Info);
-                        form.LogMsg(form.EventsLogBox, string.Format(Resources.NETMask, netMaskStr), EventsMsgType.Info);
+                        form.LogMsg(form.EventsLogBox, string.Format(Resources.NETMask, this.netMaskCtrl.Text), EventsMsgType.Info);
                     }
                     fsLaser.Close();
                     form.ScannerUpgradeControls(Form1.EdControl.DISABLE);
