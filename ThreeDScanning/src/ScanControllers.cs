@@ -128,8 +128,7 @@ namespace ThreeDScanning
                 // installed; the catch turns that into a warning.
                 using (ServiceController ipgScannersDiscoveryService = new ServiceController(BonjourServiceName))
                 {
-                    ServiceControllerStatus scs = ipgScannersDiscoveryService.Status;
-                    if (scs != ServiceControllerStatus.Running)
+                    if (ipgScannersDiscoveryService.Status != ServiceControllerStatus.Running)
                     {
                         FireLogEvent(this, new LogEventArgs(string.Format("Ipg scanners discovery service '{0}' is not running!", BonjourServiceName), EventsMsgType.Fatal));
                         FireLogEvent(this, new LogEventArgs(string.Format("Please restart '{0}' using 'Administrative tools'.\r\n", BonjourServiceName), EventsMsgType.Info));
@@ -208,7 +207,7 @@ namespace ThreeDScanning
             try
             {
                 SPK_RC rc = (SPK_RC)ScanPackLib.spk_close();
-                if (rc != 0)
+                if (rc != SPK_RC.SCANPACK_SUCCESS)
                 {
                     Error("ScanPackLib.spk_close");
                     return false;
@@ -325,7 +324,7 @@ namespace ThreeDScanning
 
             // Get handle
             rc = (SPK_RC)ScanPackLib.spk_get_sync_domain(_name, ref tmphandle);
-            if (rc != 0)
+            if (rc != SPK_RC.SCANPACK_SUCCESS)
             {
                 FireLogEvent(this, new LogEventArgs(string.Format("Error aquiring sync domain... {0}", _name), EventsMsgType.Warning));
                 FireLogEvent(this, new LogEventArgs(ScanPackFailedMessage(rc), EventsMsgType.Warning));
@@ -337,7 +336,7 @@ namespace ThreeDScanning
             ScannerHandle = tmphandle;
 
             rc = (SPK_RC)ScanPackLib.spk_unlock_sync_domain(ScannerHandle);
-            if (rc != 0)
+            if (rc != SPK_RC.SCANPACK_SUCCESS)
             {
                 FireLogEvent(this, new LogEventArgs(string.Format("Error unlocking sync domain: {0}...", ScannerHandle), EventsMsgType.Warning));
                 FireLogEvent(this, new LogEventArgs(ScanPackFailedMessage(rc), EventsMsgType.Warning));
@@ -359,7 +358,7 @@ namespace ThreeDScanning
 
             // Get handle
             SPK_RC rc = (SPK_RC)ScanPackLib.spk_get_sync_domain(host_name, ref tmphandle);
-            if (rc != 0)
+            if (rc != SPK_RC.SCANPACK_SUCCESS)
             {
                 FireLogEvent(this, new LogEventArgs("Error getting sync domain handle...", EventsMsgType.Warning));
                 FireLogEvent(this, new LogEventArgs(ScanPackFailedMessage(rc), EventsMsgType.Warning));
@@ -370,7 +369,7 @@ namespace ThreeDScanning
             
             // Lock
             rc = (SPK_RC)ScanPackLib.spk_lock_sync_domain(ScannerHandle);
-            if (rc != 0)
+            if (rc != SPK_RC.SCANPACK_SUCCESS)
             {
                 FireLogEvent(this, new LogEventArgs(string.Format("Error locking sync domain {0} ...", host_name), EventsMsgType.Warning));
                 FireLogEvent(this, new LogEventArgs(ScanPackFailedMessage(rc), EventsMsgType.Warning));
@@ -451,7 +450,7 @@ namespace ThreeDScanning
                 if (!LaserLibInitialized)
                 {
                     rc = (SPK_RC)ScanPackLib.InitLaserLIB();
-                    if (rc != 0)
+                    if (rc != SPK_RC.SCANPACK_SUCCESS)
                     {
                         FireLogEvent(this, new LogEventArgs(ScanPackFailedMessage(rc), EventsMsgType.Fatal));
                         return false;
@@ -622,7 +621,7 @@ namespace ThreeDScanning
         /// holds the scanner and unlocking is allowed. Any other status leaves both buttons
         /// unchanged.
         /// </summary>
-        private void CheckLockState(DataRow dr, string name, ScanPackHelper.CONNECTION_STATUS connectionStatus)
+        private void CheckLockState(DataRow dr, string name, CONNECTION_STATUS connectionStatus)
         {
             try
             {
@@ -682,7 +681,7 @@ namespace ThreeDScanning
 #region Thread method
                         try
                         {
-                            #region Get avalaible laser infos
+                            #region Get available laser infos
                             ScanPackLib.SyncDomainNamesBag bag = new ScanPackLib.SyncDomainNamesBag();
                             uint size = 256;
                             uint count = 0;
@@ -697,7 +696,7 @@ namespace ThreeDScanning
                             }
                             #endregion
 
-                            #region Update avalaible laser infos
+                            #region Update available laser infos
                             string name;
                             DataRow nr;
                             string status;
@@ -772,7 +771,7 @@ namespace ThreeDScanning
                             rows.Clear();
                             #endregion
 
-                            #region Select last lated scanner
+                            #region Select last selected scanner
                             // Restores the highlight on the last selected scanner after the rows
                             // have been rebuilt.
                             if (!string.IsNullOrEmpty(scannerNameSelected))
@@ -813,7 +812,7 @@ namespace ThreeDScanning
 
         #endregion
 
-        #region Sync Domain Scanners List (Using Datawragrid)
+        #region Sync Domain Scanners List (Using DataGridView)
 
         /// <summary>
         /// Builds the bound table with Name as primary key and a default view sorted by name.
@@ -843,24 +842,24 @@ namespace ThreeDScanning
 
         #endregion
 
-        #region SFire Events Methods
+        #region Fire Events Methods
         /// <summary>
         /// Each raiser invokes its event only when a handler is attached. The handler runs on
         /// whichever thread raised it: the UI thread, or a pool thread during Connect.
         /// </summary>
         private void FireLogEvent(object source, LogEventArgs e)
         {
-            if (LogEvent != null) LogEvent(source, (LogEventArgs)e);
+            if (LogEvent != null) LogEvent(source, e);
         }
 
         private void FireConnectionStatusChanged(object source, ConnectionStatusChangedArgs e)
         {
-            if (ConnectionStatusChanged != null) ConnectionStatusChanged(source, (ConnectionStatusChangedArgs)e);
+            if (ConnectionStatusChanged != null) ConnectionStatusChanged(source, e);
         }
 
         private void FireScanControllerInfo(object source, ScanControllerInfoArgs e)
         {
-            if (ScanControllerInfo != null) ScanControllerInfo(source, (ScanControllerInfoArgs)e);
+            if (ScanControllerInfo != null) ScanControllerInfo(source, e);
         }
 
         #endregion
