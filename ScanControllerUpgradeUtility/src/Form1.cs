@@ -43,7 +43,7 @@ namespace ScanControllerUpgradeUtility
         public uint ScannerHandle { get; private set; }
         public ScanPackLib.SyncDomainInformation ScannerInfo { get; private set; }
         public bool ScannerIsLocked { get; private set; }
-        public ControllerExecutionEnvironmentIs ScannerFetchedSyncDomainDetails_EmulatorCished { get; set; }
+        public ControllerExecutionEnvironmentIs ScannerFetchedSyncDomainDetails_EmulatorCached { get; set; }
         public bool ScannerResponseFlag { get; set; }
         public bool ScanPackSupportsListAndRemove { get; } = true;
         public bool ScannerSupportsSftp { get; set; }

@@ -24,9 +24,9 @@ namespace ScanControllerUpgradeUtility
         {
             if (e is IpgScannerScanPackErrorEventArgs ipgScannerScanPackErrorEventArgs)
             {
-                // The library reports its error as an enum of its own, so it is cast through int
-                // to read it as the matching SPK_RC value.
-                SPK_RC rc = (SPK_RC)(int)ipgScannerScanPackErrorEventArgs.ScanPackError;
+                // The library reports its error as an enum of its own, read as the matching
+                // SPK_RC value.
+                SPK_RC rc = (SPK_RC)ipgScannerScanPackErrorEventArgs.ScanPackError;
                 form.LogMsg(form.EventsLogBox, string.Format("Scanner '{0}' reports: {1}.", TranslateControllerNameToEmulatorIfControllerIsRunningLocally(ipgScannerScanPackErrorEventArgs.ScannerName), rc.ToString()), EventsMsgType.ERROR);
                 // On an unsupported locking operation, the sync domain's lock owner is looked up
                 // so the log can say who holds the scanner. Any other code is only logged.
@@ -110,11 +110,10 @@ namespace ScanControllerUpgradeUtility
 
                     // Now get the owner of the sync domain - call should fail if the selected scanner is not supported by the scanpack version used.
                     ScanPackLib.MessageBag bag = new ScanPackLib.MessageBag();
-                    string owner = string.Empty;
 
                     // If the owner query fails, the status text has no owner part. The bag is read
                     // again further down for the job list check.
-                    owner = 0 == ScanPackLib.spk_get_lock_owner(syncDomain, ref bag, 100) ? string.Format("Lock owner: {0}", bag.Message) : string.Empty;
+                    string owner = 0 == ScanPackLib.spk_get_lock_owner(syncDomain, ref bag, 100) ? string.Format("Lock owner: {0}", bag.Message) : string.Empty;
 
                     // This initial value is only a placeholder for the out parameter. When the
                     // query fails, the environment is recorded as Unknown and the response flag as
@@ -122,12 +121,12 @@ namespace ScanControllerUpgradeUtility
                     ScanPackLib.ClExecutionEnvironment_t environment = ScanPackLib.ClExecutionEnvironment_t.SDOMAIN_RUNNING_ON_SCANNER;
                     if (ScanPackLib.spk_get_execution_environment(syncDomain, ref environment) != 0)
                     {
-                        form.ScannerFetchedSyncDomainDetails_EmulatorCished = ControllerExecutionEnvironmentIs.Unknown;
+                        form.ScannerFetchedSyncDomainDetails_EmulatorCached = ControllerExecutionEnvironmentIs.Unknown;
                         form.ScannerResponseFlag = false;
                     }
                     else
                     {
-                        form.ScannerFetchedSyncDomainDetails_EmulatorCished = environment == ScanPackLib.ClExecutionEnvironment_t.SDOMAIN_RUNNING_ON_SCANNER ? ControllerExecutionEnvironmentIs.Hardware : ControllerExecutionEnvironmentIs.Emulator;
+                        form.ScannerFetchedSyncDomainDetails_EmulatorCached = environment == ScanPackLib.ClExecutionEnvironment_t.SDOMAIN_RUNNING_ON_SCANNER ? ControllerExecutionEnvironmentIs.Hardware : ControllerExecutionEnvironmentIs.Emulator;
                         form.ScannerResponseFlag = true;
                     }
 
@@ -375,13 +374,13 @@ namespace ScanControllerUpgradeUtility
         {
             try
             {
-                string test = "";
+                string digits = "";
                 int dotCount = 0;
                 for (int i = 0; i < mask.Length; i++)
                 {
                     if (mask.Substring(i, 1) != ".")
                     {
-                        test += mask.Substring(i, 1);
+                        digits += mask.Substring(i, 1);
                     }
                     else
                     {
@@ -390,7 +389,7 @@ namespace ScanControllerUpgradeUtility
                 }
                 // The discard out variable means the parse only tests that the dot-free text is
                 // numeric.
-                if (dotCount == 3 && Int64.TryParse(test, out _))
+                if (dotCount == 3 && Int64.TryParse(digits, out _))
                 {
                     string[] seg = mask.Split('.');
                     int count = 0;

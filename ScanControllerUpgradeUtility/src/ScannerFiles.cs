@@ -90,7 +90,7 @@ namespace ScanControllerUpgradeUtility
                     }
                     if (invalidFileType)
                     {
-                        form.Error(string.Format(Resources.OneOrMoreInvalideFileType));
+                        form.Error(Resources.OneOrMoreInvalideFileType);
                         // Controls are disabled just above, so they have to be enabled again on
                         // this early return.
                         form.ScannerUpgradeControls(Form1.EdControl.ENABLE);
@@ -117,7 +117,7 @@ namespace ScanControllerUpgradeUtility
                     }
                     if (transferError)
                     {
-                        form.Error(string.Format(Resources.OneOrMoreTransferFileFail));
+                        form.Error(Resources.OneOrMoreTransferFileFail);
                     }
 
                     // This runs even after transfer errors, so the sync domain is not left locked.
@@ -171,8 +171,8 @@ namespace ScanControllerUpgradeUtility
                 string localDataFolder = Environment.GetEnvironmentVariable("SPK_DATA_DIR") + @"\";
                 // The scanner's dotted suffix is stripped to find the local backup folder; a name
                 // with no '.' is used whole.
-                string scannerNameWithoutIpAddress = form.ScannerName.Contains(".") ? form.ScannerName.Substring(0, form.ScannerName.LastIndexOf(".")) : form.ScannerName;
-                string localScannerBackupFolderName = Path.Combine(localDataFolder, scannerNameWithoutIpAddress);
+                string scannerNameWithoutDomain = form.ScannerName.Contains(".") ? form.ScannerName.Substring(0, form.ScannerName.LastIndexOf(".")) : form.ScannerName;
+                string localScannerBackupFolderName = Path.Combine(localDataFolder, scannerNameWithoutDomain);
                 for (int ctr = 0; ctr < ListBoxScannerFiles.SelectedItems.Count; ctr++)
                 {
                     string fileToDelete = ListBoxScannerFiles.SelectedItems[ctr].ToString();
@@ -188,7 +188,7 @@ namespace ScanControllerUpgradeUtility
                     // absent.
                     try
                     {
-                        System.IO.File.Delete(fileFromPath);
+                        File.Delete(fileFromPath);
                     }
                     catch (Exception ex)
                     {

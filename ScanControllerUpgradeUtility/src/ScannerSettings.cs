@@ -43,7 +43,7 @@ namespace ScanControllerUpgradeUtility
             {
                 // Takes the text before the first '.', so "ctrl1.lab.local" gives "ctrl1"; a name
                 // with no '.' is used whole.
-                string s = form.ScannerName.Split('.')[0];
+                string shortControllerName = form.ScannerName.Split('.')[0];
                 string laserFile = form.ScannerInfo.m_LaserFileHostname;
                 // Files are staged in the SPK_DATA_DIR folder. If the variable is unset, the null
                 // concatenates as empty and the path becomes ".\" relative to the working
@@ -58,7 +58,7 @@ namespace ScanControllerUpgradeUtility
                 {
                     File.Delete(path + laserFile);
                 }
-                form.LogMsg(form.EventsLogBox, "\n" + string.Format(Resources.SendingRequestToChangeHostName, s, name), EventsMsgType.Info);
+                form.LogMsg(form.EventsLogBox, "\n" + string.Format(Resources.SendingRequestToChangeHostName, shortControllerName, name), EventsMsgType.Info);
                 FileStream fsLaser = File.Create(path + laserFile);
                 try
                 {
@@ -83,7 +83,7 @@ namespace ScanControllerUpgradeUtility
                         // resets the cursor.
                         return;
                     }
-                    form.LogMsg(form.EventsLogBox, string.Format(Resources.StartingUpdateProcedureOnHost, s), EventsMsgType.Info);
+                    form.LogMsg(form.EventsLogBox, string.Format(Resources.StartingUpdateProcedureOnHost, shortControllerName), EventsMsgType.Info);
                     if (File.Exists(path + laserFile))
                     {
                         File.Delete(path + laserFile);
@@ -93,14 +93,14 @@ namespace ScanControllerUpgradeUtility
                 {
                     if (fsLaser != null)
                     {
-                        ((IDisposable)fsLaser).Dispose();
+                        fsLaser.Dispose();
                     }
                 }
                 return;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                form.Error(string.Format(Resources.Exception, ex2));
+                form.Error(string.Format(Resources.Exception, ex));
                 return;
             }
             finally
@@ -187,14 +187,14 @@ namespace ScanControllerUpgradeUtility
                 {
                     if (fsLaser != null)
                     {
-                        ((IDisposable)fsLaser).Dispose();
+                        fsLaser.Dispose();
                     }
                 }
                 return;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                form.Error(string.Format(Resources.Exception, ex2));
+                form.Error(string.Format(Resources.Exception, ex));
                 return;
             }
             finally
@@ -236,9 +236,9 @@ namespace ScanControllerUpgradeUtility
             this.IpAddressCurrent.IPAddress = IP;
         }
 
-        public void setUseDHCP(bool trulse)
+        public void setUseDHCP(bool useDhcp)
         {
-            this.checkBoxUseDhcp.Checked = trulse;
+            this.checkBoxUseDhcp.Checked = useDhcp;
         }
 
         public void clearIPAndNetMask()
