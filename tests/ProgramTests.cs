@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs P1-P11: the program's main window with its real panes, driven through the discovery
+    /// The program's main window with its real panes, driven through the discovery
     /// control and the panes' buttons, against the simulated scanners.
     /// </summary>
     public class ProgramTests
@@ -102,7 +102,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P1_StartShowsEveryPaneAndReappliesTheLanguage()
+        public void StartShowsEveryPaneAndReappliesTheLanguage()
         {
             WithForm(() =>
             {
@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P2_SelectingAScannerFillsThePanesAndAsksItsIfconfigPage()
+        public void SelectingAScannerFillsThePanesAndAsksItsIfconfigPage()
         {
             WithForm(() =>
             {
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P2_SelectingAnEmulatorWithoutSftpWarnsAndReadsDhcp()
+        public void SelectingAnEmulatorWithoutSftpWarnsAndReadsDhcp()
         {
             WithForm(() =>
             {
@@ -154,7 +154,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P2_UnreachableIfconfigPageIsLogged()
+        public void UnreachableIfconfigPageIsLogged()
         {
             string ini = ScannerPath("ctl1.local", "scanner.ini");
             Restoring(ini, original =>
@@ -169,7 +169,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P2_P5_P8_P9_ScannerNameWithoutDomainPartIsSelectedRenamedReaddressedAndCleaned()
+        public void ScannerNameWithoutDomainPartIsSelectedRenamedReaddressedAndCleaned()
         {
             string from = Path.Combine(Ui.ScannersDir, "ctl1.local"), to = Path.Combine(Ui.ScannersDir, "ctl4");
             foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
@@ -205,7 +205,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P3_LockEnablesAndUnlockDisablesTheControls()
+        public void LockEnablesAndUnlockDisablesTheControls()
         {
             WithForm(() =>
             {
@@ -227,7 +227,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P3_LockRefusedByAnotherOwnerIsLoggedWithTheOwner()
+        public void LockRefusedByAnotherOwnerIsLoggedWithTheOwner()
         {
             WithForm(() =>
             {
@@ -240,7 +240,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P4_InstallCopiesXmlFilesAndReleasesTheScanner()
+        public void InstallCopiesXmlFilesAndReleasesTheScanner()
         {
             string file = Path.Combine(Ui.DataDir, "Installed.xml");
             File.WriteAllText(file, "<installed/>");
@@ -255,7 +255,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P4_InstallRefusesOtherFileTypes()
+        public void InstallRefusesOtherFileTypes()
         {
             string file = Path.Combine(Ui.DataDir, "Refused.vdf");
             File.WriteAllText(file, "vdf");
@@ -271,7 +271,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P5_DeleteRemovesSelectedFilesButRefusesProtectedOnes()
+        public void DeleteRemovesSelectedFilesButRefusesProtectedOnes()
         {
             File.WriteAllText(ScannerPath("ctl1.local", "Obsolete.xml"), "<old/>");
             WithForm(() =>
@@ -297,7 +297,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P6_BackupCopiesEveryScannerFileToANewFolder()
+        public void BackupCopiesEveryScannerFileToANewFolder()
         {
             string backups = BackupsOf("ctl1.local");
             WithForm(() =>
@@ -310,7 +310,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P7_RestoreCopiesTheChosenBackupFolderToTheScanner()
+        public void RestoreCopiesTheChosenBackupFolderToTheScanner()
         {
             string backup = Directory.CreateDirectory(Path.Combine(BackupsOf("ctl1.local"), "backup1")).FullName;
             File.WriteAllText(Path.Combine(backup, "Restored.xml"), "<restored/>");
@@ -327,7 +327,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P7_RestoreWithoutBackupsSaysSo()
+        public void RestoreWithoutBackupsSaysSo()
         {
             BackupsOf("ctl1.local");
             WithForm(() =>
@@ -339,7 +339,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P8_ChangeHostNameUploadsTheNameFile()
+        public void ChangeHostNameUploadsTheNameFile()
         {
             string hostname = ScannerPath("ctl1.local", "config/hostname");
             Restoring(hostname, _ => WithForm(() =>
@@ -356,7 +356,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P8_EmptyOrTooLongHostNameIsRefused()
+        public void EmptyOrTooLongHostNameIsRefused()
         {
             string hostname = ScannerPath("ctl1.local", "config/hostname");
             string original = File.ReadAllText(hostname);
@@ -374,7 +374,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P9_ChangeNetworkSettingsUploadsStaticOrDhcp()
+        public void ChangeNetworkSettingsUploadsStaticOrDhcp()
         {
             string network = ScannerPath("ctl1.local", "config/network");
             Restoring(network, _ => WithForm(() =>
@@ -394,7 +394,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P9_InvalidAddressOrMaskIsRefused()
+        public void InvalidAddressOrMaskIsRefused()
         {
             string network = ScannerPath("ctl1.local", "config/network");
             string original = File.ReadAllText(network);
@@ -415,7 +415,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P10_VersionInformationIsReadAgainWhenTheFileChanges()
+        public void VersionInformationIsReadAgainWhenTheFileChanges()
         {
             string file = Path.Combine(Ui.DataDir, Form1.FirmwareBundleVersionsFileName);
             Restoring(file, original => WithForm(() =>
@@ -432,7 +432,7 @@ namespace Tests
         }
 
         [Fact]
-        public void P11_LogQueuesLinesUntilLoadedAndColoursThem()
+        public void LogQueuesLinesUntilLoadedAndColoursThem()
         {
             Ui.Run(() =>
             {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs L1-L4: the ThreeDScanning.ScanControllers control hosted in a form, as the example does.
+    /// The ThreeDScanning.ScanControllers control hosted in a form, as the example does.
     /// </summary>
     public class ScanControllersTests
     {
@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_InitListsEveryScannerAndFilterNarrowsTheRows()
+        public void InitListsEveryScannerAndFilterNarrowsTheRows()
         {
             WithControl(() =>
             {
@@ -68,7 +68,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_CloseStopsMonitoringAfterGridClicks()
+        public void CloseStopsMonitoringAfterGridClicks()
         {
             string added = Path.Combine(Ui.ScannersDir, "ctl4.local");
             WithControl(() =>
@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L2_LockAndUnlockByButtonAndByConnect()
+        public void LockAndUnlockByButtonAndByConnect()
         {
             WithControl(() =>
             {
@@ -108,7 +108,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L2_ScannerLockedByAnotherOwnerIsRefusedAndReported()
+        public void ScannerLockedByAnotherOwnerIsRefusedAndReported()
         {
             WithControl(() =>
             {
@@ -121,7 +121,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L2_HeldScannerThatVanishesIsReleasedAndLockedAgainWhenBack()
+        public void HeldScannerThatVanishesIsReleasedAndLockedAgainWhenBack()
         {
             string ini = Path.Combine(Ui.ScannersDir, "ctl1.local", "scanner.ini");
             WithControl(() =>
@@ -141,7 +141,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L3_NameClickRaisesScannerInfo()
+        public void NameClickRaisesScannerInfo()
         {
             WithControl(() =>
             {
@@ -159,7 +159,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L4_DisconnectingAnUnknownScannerIsLogged()
+        public void DisconnectingAnUnknownScannerIsLogged()
         {
             WithControl(() =>
             {
